@@ -1397,6 +1397,7 @@ namespace HPIArchiver
         Watcher.Enabled = false;
         if (ActiveMdiChild is null)
         {
+            Watcher.Enabled = true;
         }
         else
         {
@@ -1407,6 +1408,7 @@ namespace HPIArchiver
             // On Cancel nothing is created, and the window's saved state is left untouched.
             if (dlgResult == DialogResult.Cancel)
             {
+                Watcher.Enabled = true;
                 return;
             }
 
@@ -1434,6 +1436,7 @@ namespace HPIArchiver
         Watcher.Enabled = false;
         if (ActiveMdiChild is null)
         {
+            Watcher.Enabled = true;
         }
         else
         {
@@ -1455,6 +1458,7 @@ namespace HPIArchiver
             // effects.
             if (browseResult == DialogResult.Cancel | string.IsNullOrEmpty(FileBrowser.SelectedPath))
             {
+                Watcher.Enabled = true;
                 return;
             }
 
@@ -1477,6 +1481,7 @@ namespace HPIArchiver
         Watcher.Enabled = false;
         if (ActiveMdiChild is null)
         {
+            Watcher.Enabled = true;
         }
         else
         {
@@ -1495,6 +1500,7 @@ namespace HPIArchiver
 
             if (dlgResult == DialogResult.Cancel)
             {
+                Watcher.Enabled = true;
                 return;
             }
 
@@ -1545,6 +1551,7 @@ namespace HPIArchiver
                 DialogResult = withBlock.ShowDialog();
                 if (DialogResult == DialogResult.Cancel)
                 {
+                    Watcher.Enabled = true;
                     return;
                 }
 
@@ -1697,7 +1704,7 @@ namespace HPIArchiver
                 return;
             }
 
-            if (dlgResult == DialogResult.Yes)
+            if (dlgResult == DialogResult.OK)
             {
                 if (mode == 0)
                 {
@@ -1739,8 +1746,9 @@ namespace HPIArchiver
         Watcher.Enabled = false;
         // The hand-off file is removed on exit so that a path left in it is not picked up by the
         // Watcher of the next instance to start. The file's absence is checked first, and
-        // Watcher_Tick already treats a missing file as nothing to open.
-        if (My.MyProject.Computer.FileSystem.FileExists("C:\\WINDOWS\\System32\\hpieditshell.set"))
+        // Watcher_Tick already treats a missing file as nothing to open. Dir, unlike FileExists, also
+        // finds the file where Mono maps the Windows path.
+        if (Operators.CompareString(FileSystem.Dir("C:\\WINDOWS\\System32\\hpieditshell.set"), "", false) != 0)
         {
             My.MyProject.Computer.FileSystem.DeleteFile("C:\\WINDOWS\\System32\\hpieditshell.set");
         }
@@ -1763,6 +1771,8 @@ namespace HPIArchiver
         {
             Declarations.ShowNewForm();
         }
+
+        Watcher.Enabled = true;
     }
 
     private void ToolStripButton1_Click(object sender, EventArgs e)
@@ -1879,8 +1889,7 @@ namespace HPIArchiver
     /// <summary>
     /// Polls the shell hand-off file on every tick. A failed read, such as when the file does not
     /// exist, is swallowed and ends the tick quietly. Any non-empty text is passed straight to
-    /// Declarations.Load as an archive path. Nothing here clears or deletes the file, so the same
-    /// text is read again on the next tick.
+    /// Declarations.Load as an archive path, after the file is emptied, so each path opens once.
     /// </summary>
     private void Watcher_Tick(object sender, EventArgs e)
     {
@@ -1904,7 +1913,8 @@ namespace HPIArchiver
         }
         else
         {
-            // File has content, so it must be an HPI.
+            // File has content, so it must be an HPI. Emptied first, so it opens once.
+            My.MyProject.Computer.FileSystem.WriteAllText("C:\\WINDOWS\\System32\\hpieditshell.set", "", false);
             Declarations.Load(content);
         }
     }
