@@ -16,6 +16,19 @@ namespace HPIArchiver
         /// </summary>
         public static HPIDialog ShowNewForm()
         {
+            var NewMDIChild = new HPIDialog();
+            NewMDIChild.RootDirectory = NewTempDir();
+            NewMDIChild.MdiParent = My.MyProject.Forms.MainForm;
+            NewMDIChild.Show();
+            NewMDIChild.GotoDir(NewMDIChild.RootDirectory);
+            return NewMDIChild;
+        }
+
+        /// <summary>
+        /// Makes a fresh, empty folder below MainForm.TempDir and returns its "\\" and name.
+        /// </summary>
+        public static string NewTempDir()
+        {
             string TempDir = My.MyProject.Forms.MainForm.TempDir;
             My.MyProject.Computer.FileSystem.CreateDirectory(TempDir);
             var Taken = My.MyProject.Computer.FileSystem.GetDirectories(TempDir).Select(D => My.MyProject.Computer.FileSystem.GetName(D)).ToList();
@@ -25,13 +38,8 @@ namespace HPIArchiver
                 i += 1;
             }
 
-            var NewMDIChild = new HPIDialog();
-            NewMDIChild.RootDirectory = "\\HPI" + i;
-            My.MyProject.Computer.FileSystem.CreateDirectory(TempDir + NewMDIChild.RootDirectory);
-            NewMDIChild.MdiParent = My.MyProject.Forms.MainForm;
-            NewMDIChild.Show();
-            NewMDIChild.GotoDir(NewMDIChild.RootDirectory);
-            return NewMDIChild;
+            My.MyProject.Computer.FileSystem.CreateDirectory(TempDir + "\\HPI" + i);
+            return "\\HPI" + i;
         }
 
         /// <summary>

@@ -89,6 +89,7 @@ namespace HPIArchiver
         ToolStripButton11 = new ToolStripButton();
         ToolStripButton8 = new ToolStripButton();
         ToolStripSeparator9 = new ToolStripSeparator();
+        ToolStripButton9 = new ToolStripButton();
         ToolStripButton10 = new ToolStripButton();
         StatusStrip1 = new StatusStrip();
         ComDlgOpen = new OpenFileDialog();
@@ -285,7 +286,7 @@ namespace HPIArchiver
         // 
         // ToolStrip1
         // 
-        ToolStrip1.Items.AddRange(new ToolStripItem[] { ToolStripButton1, ToolStripButton2, ToolStripSeparator7, ToolStripButton3, ToolStripButton4, ToolStripSeparator8, ToolStripButton6, ToolStripButton5, ToolStripButton7, ToolStripButton11, ToolStripButton8, ToolStripSeparator9, ToolStripButton10 });
+        ToolStrip1.Items.AddRange(new ToolStripItem[] { ToolStripButton1, ToolStripButton2, ToolStripSeparator7, ToolStripButton3, ToolStripButton4, ToolStripSeparator8, ToolStripButton6, ToolStripButton5, ToolStripButton7, ToolStripButton11, ToolStripButton8, ToolStripSeparator9, ToolStripButton9, ToolStripButton10 });
         ToolStrip1.Location = new System.Drawing.Point(0, 24);
         ToolStrip1.Name = "ToolStrip1";
         ToolStrip1.Size = new System.Drawing.Size(500, 25);
@@ -387,6 +388,15 @@ namespace HPIArchiver
         // 
         ToolStripSeparator9.Name = "ToolStripSeparator9";
         ToolStripSeparator9.Size = new System.Drawing.Size(6, 25);
+        // 
+        // ToolStripButton9
+        // 
+        ToolStripButton9.DisplayStyle = ToolStripItemDisplayStyle.Image;
+        ToolStripButton9.Image = (System.Drawing.Image)resources.GetObject("ToolStripButton9.Image");
+        ToolStripButton9.ImageTransparentColor = System.Drawing.Color.Magenta;
+        ToolStripButton9.Name = "ToolStripButton9";
+        ToolStripButton9.Size = new System.Drawing.Size(23, 22);
+        ToolStripButton9.Text = "HAPI Merger";
         // 
         // ToolStripButton10
         // 
@@ -1204,6 +1214,30 @@ namespace HPIArchiver
         set
         {
             _ToolStripSeparator9 = value;
+        }
+    }
+
+    private ToolStripButton _ToolStripButton9;
+
+    internal virtual ToolStripButton ToolStripButton9
+    {
+        get
+        {
+            return _ToolStripButton9;
+        }
+        [MethodImpl(MethodImplOptions.Synchronized)]
+        set
+        {
+            if (_ToolStripButton9 != null)
+            {
+                _ToolStripButton9.Click -= ToolStripButton9_Click;
+            }
+
+            _ToolStripButton9 = value;
+            if (_ToolStripButton9 != null)
+            {
+                _ToolStripButton9.Click += ToolStripButton9_Click;
+            }
         }
     }
 
