@@ -1500,7 +1500,7 @@ namespace HPIArchiver
             // at the target with clashing files raises an IOException to the caller.
             My.MyProject.Computer.FileSystem.CopyDirectory(FileBrowser.SelectedPath, oDir + hDir + "\\" + sDir);
             ((HPIDialog)ActiveMdiChild).Refresh();
-            ((HPIDialog)ActiveMdiChild).Saved = true;
+            ((HPIDialog)ActiveMdiChild).Saved = false;
             FileBrowser = null;
             Watcher.Enabled = true;
         }
@@ -1538,19 +1538,19 @@ namespace HPIArchiver
                 return;
             }
 
-            try
+            foreach (var file_ in OpenDialog.FileNames)
             {
-                foreach (var file_ in OpenDialog.FileNames)
+                F = file_;
+                try
                 {
-                    F = file_;
                     FileSystem.FileCopy(F, TempDir + ((HPIDialog)ActiveMdiChild).ActiveDir + "\\" + My.MyProject.Computer.FileSystem.GetName(F));
                 }
-            }
-            catch (Exception E)
-            {
-                ProjectData.SetProjectError(E);
-                FileSystem.FileCopy(OpenDialog.FileName, TempDir + ((HPIDialog)ActiveMdiChild).ActiveDir + "\\" + My.MyProject.Computer.FileSystem.GetName(OpenDialog.FileName));
-                ProjectData.ClearProjectError();
+                catch (Exception E)
+                {
+                    ProjectData.SetProjectError(E);
+                    Interaction.MsgBox(E.Message, MsgBoxStyle.Exclamation, "HPI Archiver");
+                    ProjectData.ClearProjectError();
+                }
             }
 
             OpenDialog = null;
@@ -1694,6 +1694,7 @@ namespace HPIArchiver
                 }
 
                 ((HPIDialog)ActiveMdiChild).Refresh();
+                ((HPIDialog)ActiveMdiChild).Saved = false;
             }
             else
             {

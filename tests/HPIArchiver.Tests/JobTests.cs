@@ -85,11 +85,15 @@ namespace HPIArchiver.Tests
         {
             var window = OpenCopy(main);
             window.GotoDir(window.RootDirectory + "\\units");
-            string file = Path.Combine(NewFolder(), "new.txt");
-            File.WriteAllText(file, "added");
-            Assert.Equal(1, Drive(main.AddFileToolStripMenuItem.PerformClick, Choose(file)));
-            Assert.Equal(new[] { "arm.fbi", "new.txt", "sub\\" }, Listed(window));
+            Assert.Equal(1, Drive(main.AddFileToolStripMenuItem.PerformClick, Cancel));
+            Assert.True(main.Watcher.Enabled);
+            string folder = NewFolder();
+            foreach (string name in new[] { "new.txt", "sub", "z.txt" }) File.WriteAllText(Path.Combine(folder, name), "added");
+            // "sub" can't be copied over the folder of that name; the files after it still are.
+            Assert.Equal(3, Drive(main.AddFileToolStripMenuItem.PerformClick, Choose(folder), Choose("\"new.txt\" \"sub\" \"z.txt\""), MsgBox("OK")));
+            Assert.Equal(new[] { "arm.fbi", "new.txt", "sub\\", "z.txt" }, Listed(window));
             Assert.Equal("added", File.ReadAllText(main.TempDir + window.ActiveDir + "\\new.txt"));
+            Assert.False(window.Saved);
         });
 
         [Fact]
@@ -101,8 +105,11 @@ namespace HPIArchiver.Tests
             string source = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Personal), "hpiarchiver-test-" + Guid.NewGuid().ToString("N"), "maps");
             Directory.CreateDirectory(source + "/inner");
             File.WriteAllText(source + "/inner/a.txt", "map");
+            Assert.Equal(1, Drive(main.ToolStripButton5.PerformClick, Cancel));
+            Assert.True(main.Watcher.Enabled);
             Assert.Equal(1, Drive(main.ToolStripButton5.PerformClick, ChooseFolder(source)));
             Assert.Equal(new[] { "maps\\" }, Listed(window));
+            Assert.False(window.Saved);
             Assert.Equal("map", File.ReadAllText(main.TempDir + window.ActiveDir + "\\maps\\inner\\a.txt"));
             Directory.Delete(Path.GetDirectoryName(source), true);
         });
@@ -110,6 +117,9 @@ namespace HPIArchiver.Tests
         [Fact]
         public void AddNewDirectoryTakesTheNameAndCancelMakesNone() => Run(main =>
         {
+            Pump(() => main.MdiChildren.Length == 0, 2000);
+            main.AddDirectoryToolStripMenuItem.PerformClick();
+            Assert.True(main.Watcher.Enabled);
             main.NewToolStripMenuItem.PerformClick();
             var window = Active(main);
             Assert.Equal(1, Drive(main.AddDirectoryToolStripMenuItem.PerformClick, Name("gamedata")));
@@ -141,8 +151,10 @@ namespace HPIArchiver.Tests
             Select(window, "readme.txt");
             Assert.Equal(1, Drive(main.RemoveSelectedToolStripMenuItem.PerformClick, MsgBox("No")));
             Assert.Equal(new[] { "readme.txt", "units\\" }, Listed(window));
+            Assert.True(window.Saved);
             Assert.Equal(1, Drive(main.ToolStripButton8.PerformClick, MsgBox("Yes")));
             Assert.Empty(Listed(window));
+            Assert.False(window.Saved);
         });
 
         [Fact]
@@ -169,6 +181,8 @@ namespace HPIArchiver.Tests
             byte[] bytes = Enumerable.Range(0, 512).Select(i => (byte)i).ToArray();
             File.WriteAllBytes(binary, bytes);
             Drive(main.ToolStripButton7.PerformClick, Choose(binary));
+            Assert.Equal(1, Drive(main.SaveAsToolStripMenuItem.PerformClick, Cancel));
+            Assert.True(main.Watcher.Enabled);
             string target = Path.Combine(NewFolder(), "Copy.ufo");
             Assert.Equal(1, Drive(main.SaveAsToolStripMenuItem.PerformClick, Choose(target)));
             Assert.Equal(target, window.Text);

@@ -128,6 +128,10 @@ namespace HPIArchiver.Tests
             return true;
         };
 
+        /// <summary>Cancels an open, save or folder dialog.</summary>
+        public static Func<Form, bool> Cancel => form =>
+            (form.GetType().Name == "DialogForm" || form.Text == "Browse For Folder") && Press(form, "Cancel");
+
         public static Func<Form, bool> ChooseFolder(string path) => form =>
         {
             if (form.Text != "Browse For Folder") return false;
