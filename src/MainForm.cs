@@ -1437,7 +1437,6 @@ namespace HPIArchiver
         {
             var CreateDirectoryDialog = new DirLabel();
             DialogResult dlgResult;
-            dlgResult = default;
             dlgResult = CreateDirectoryDialog.ShowDialog();
             // On Cancel nothing is created, and the window's saved state is left untouched.
             if (dlgResult == DialogResult.Cancel)
@@ -1477,15 +1476,12 @@ namespace HPIArchiver
             var FileBrowser = new FolderBrowserDialog();
             string oDir, hDir, sDir;
             DialogResult browseResult;
-            {
-                ref var withBlock = ref FileBrowser;
-                withBlock.Description = "Select a directory to add to the HAPI Archive.";
-                withBlock.ShowNewFolderButton = false;
-                browseResult = withBlock.ShowDialog();
-                oDir = TempDir;
-                hDir = ((HPIDialog)ActiveMdiChild).ActiveDir;
-                sDir = My.MyProject.Computer.FileSystem.GetName(FileBrowser.SelectedPath);
-            }
+            FileBrowser.Description = "Select a directory to add to the HAPI Archive.";
+            FileBrowser.ShowNewFolderButton = false;
+            browseResult = FileBrowser.ShowDialog();
+            oDir = TempDir;
+            hDir = ((HPIDialog)ActiveMdiChild).ActiveDir;
+            sDir = My.MyProject.Computer.FileSystem.GetName(FileBrowser.SelectedPath);
 
             // A cancelled browse and an empty SelectedPath are both treated as nothing to add. The
             // single | evaluates both sides, which is harmless here because neither side has side
@@ -1521,16 +1517,11 @@ namespace HPIArchiver
         {
             var OpenDialog = new OpenFileDialog();
             DialogResult dlgResult;
-            string F;
-            {
-                ref var withBlock = ref OpenDialog;
-                withBlock.Filter = "All Files|*.*";
-                dlgResult = default;
-                // Multiselect makes FileNames hold every chosen file, and the loop copies each one
-                // in turn.
-                withBlock.Multiselect = true;
-                dlgResult = withBlock.ShowDialog();
-            }
+            OpenDialog.Filter = "All Files|*.*";
+            // Multiselect makes FileNames hold every chosen file, and the loop copies each one
+            // in turn.
+            OpenDialog.Multiselect = true;
+            dlgResult = OpenDialog.ShowDialog();
 
             if (dlgResult == DialogResult.Cancel)
             {
@@ -1538,9 +1529,8 @@ namespace HPIArchiver
                 return;
             }
 
-            foreach (var file_ in OpenDialog.FileNames)
+            foreach (var F in OpenDialog.FileNames)
             {
-                F = file_;
                 try
                 {
                     FileSystem.FileCopy(F, TempDir + ((HPIDialog)ActiveMdiChild).ActiveDir + "\\" + My.MyProject.Computer.FileSystem.GetName(F));
@@ -1576,27 +1566,24 @@ namespace HPIArchiver
             int HpiFileHandle;
             string fileName, sDir;
             int iReturn;
+            SaveDialog.Filter = "HAPI Files|*.hpi; *.ufo; *.gp?|All Files|*.*";
+            SaveDialog.FileName = "";
+            // This assigns the result to MainForm's own DialogResult property, not to a local
+            // variable, and the check on the next line reads it back from there.
+            DialogResult = SaveDialog.ShowDialog();
+            if (DialogResult == DialogResult.Cancel)
             {
-                ref var withBlock = ref SaveDialog;
-                withBlock.Filter = "HAPI Files|*.hpi; *.ufo; *.gp?|All Files|*.*";
-                withBlock.FileName = "";
-                // This assigns the result to MainForm's own DialogResult property, not to a local
-                // variable, and the check on the next line reads it back from there.
-                DialogResult = withBlock.ShowDialog();
-                if (DialogResult == DialogResult.Cancel)
-                {
-                    Watcher.Enabled = true;
-                    return;
-                }
-
-                fileName = withBlock.FileName;
-                // RootDirectory is appended to TempDir the same way ActiveDir is, so it follows
-                // the same leading-separator rule.
-                sDir = TempDir + ((HPIDialog)ActiveMdiChild).RootDirectory;
-                // HPICreate reports failure by returning 0. Any non-zero value is a handle that
-                // PackThemFiles and HPIPackArchive both need.
-                HpiFileHandle = UDN.HPI.Manipulation.HPIUtil.HPICreate(ref fileName, null);
+                Watcher.Enabled = true;
+                return;
             }
+
+            fileName = SaveDialog.FileName;
+            // RootDirectory is appended to TempDir the same way ActiveDir is, so it follows
+            // the same leading-separator rule.
+            sDir = TempDir + ((HPIDialog)ActiveMdiChild).RootDirectory;
+            // HPICreate reports failure by returning 0. Any non-zero value is a handle that
+            // PackThemFiles and HPIPackArchive both need.
+            HpiFileHandle = UDN.HPI.Manipulation.HPIUtil.HPICreate(ref fileName, null);
 
             if (HpiFileHandle == 0)
             {
@@ -1638,13 +1625,10 @@ namespace HPIArchiver
     public void LoadHPI()
     {
         var OpenDialog = new OpenFileDialog();
-        {
-            ref var withBlock = ref OpenDialog;
-            withBlock.Filter = "HAPI Archives|*.hpi; *.ufo; *.gp?";
-            withBlock.FileName = "";
-            withBlock.InitialDirectory = UDN.HPI.Manipulation.AdditionalFeatures.TADirectory;
-            DialogResult = withBlock.ShowDialog();
-        }
+        OpenDialog.Filter = "HAPI Archives|*.hpi; *.ufo; *.gp?";
+        OpenDialog.FileName = "";
+        OpenDialog.InitialDirectory = UDN.HPI.Manipulation.AdditionalFeatures.TADirectory;
+        DialogResult = OpenDialog.ShowDialog();
 
         if (DialogResult == DialogResult.Cancel)
         {
@@ -1663,22 +1647,18 @@ namespace HPIArchiver
     public void RemoveSelected()
     {
         DialogResult dlgResult;
-        ListViewItem LVItem;
         if (ActiveMdiChild is null)
         {
         }
         else
         {
-            dlgResult = default;
             dlgResult = (DialogResult)Interaction.MsgBox("Are you sure you wish to remove the selected file(s)/directory(s)?", MsgBoxStyle.YesNo, "HPI Archiver");
             if (dlgResult == DialogResult.Yes)
             {
-                LVItem = new ListViewItem();
                 // Every selected item is deleted, not just the focused one. The list is refreshed
                 // once, after the loop ends.
-                foreach (ListViewItem tmpLVItem in ((HPIDialog)ActiveMdiChild).ListView1.SelectedItems)
+                foreach (ListViewItem LVItem in ((HPIDialog)ActiveMdiChild).ListView1.SelectedItems)
                 {
-                    LVItem = tmpLVItem;
                     // ImageIndex 0 is how the list marks a directory, and Rename tests the same
                     // index. Any other index is handled as a plain file.
                     if (LVItem.ImageIndex == 0)
@@ -1717,7 +1697,6 @@ namespace HPIArchiver
             var RenameDirectoryDialog = new DirLabel();
             int mode;
             DialogResult dlgResult;
-            dlgResult = default;
             // Whether a directory or a file is renamed depends only on the focused item, even when
             // several items are selected.
             if (((HPIDialog)ActiveMdiChild).ListView1.FocusedItem.ImageIndex == 0)
