@@ -22,9 +22,21 @@ namespace HPIArchiver.Tests
     {
         static readonly BlockingCollection<Action> Work = new BlockingCollection<Action>();
 
-        static UI()
+        static bool Exited;
+
+        static UI() => Start();
+
+        // After Exit this thread's message loop has quit, so the tests after it get a new UI thread.
+        static void Start()
         {
-            var thread = new Thread(() => { foreach (var action in Work.GetConsumingEnumerable()) action(); });
+            var thread = new Thread(() =>
+            {
+                foreach (var action in Work.GetConsumingEnumerable())
+                {
+                    action();
+                    if (Exited) { Exited = false; Start(); return; }
+                }
+            });
             thread.SetApartmentState(ApartmentState.STA);
             thread.IsBackground = true;
             thread.Start();
@@ -56,6 +68,7 @@ namespace HPIArchiver.Tests
                     }
                     foreach (var window in main.MdiChildren) window.Close();
                     body(main);
+                    Exited = main.IsDisposed;
                 }
                 catch (Exception e)
                 {
