@@ -8,7 +8,7 @@ using static HPIArchiver.Tests.UI;
 
 namespace HPIArchiver.Tests
 {
-    public class JobTests
+    public class MainFormTests
     {
         const string HandOff = "C:/WINDOWS/System32/hpieditshell.set";
 
